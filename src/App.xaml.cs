@@ -1,0 +1,9 @@
+using ThinkGeo.MapSuite.Core;
+using System.Windows;
+
+namespace PrintTest
+{
+   public partial class App : Application
+   {
+   }
+}
